@@ -154,6 +154,8 @@ public class PlayerController : MonoBehaviour {
 				// The jump count moves on only after landing, so floor lookups keep targeting the
 				// floor being jumped to.
 				GameManager._jumpCount++;
+				// 着地後にカメラを振る
+				_isAngle = true;
 			}
 		}else if (state.IsName("Locomotion.Fall")) {
 			if (_animator.GetBool("IsFall")) {

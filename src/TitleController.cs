@@ -1,6 +1,18 @@
 using UnityEngine;
 
 public class TitleController : MonoBehaviour {
+	// スタートボタン
+	void OnStart() {
+		GameManager.ChangeUI(GameManager.UITYPES.PLAY);
+		GameObject.FindWithTag("MainCamera").GetComponent<GameController>().BGMPlay();
+		GameManager._isStart = true;
+	}
+
+	// ランキングボタン
+	void OnRanking() {
+		GameManager.ShowLeaderboard();
+	}
+
 	public void ButtonEnabled(bool isEnabled) {
 		float f = isEnabled ? 1 : 0;
 		
