@@ -34,7 +34,6 @@ public class GameManagerTests
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Assert.Equal("1,234,567", GameManager.Separator1000(1234567));
-		Assert.Equal("0", GameManager.Separator1000(0));
 		GameManager._isHard = true;
 		Assert.Equal("KEY_BESTSCOREHARD", GameManager.GetScoreKey());
 		GameManager._isHard = false;

@@ -18,7 +18,7 @@ public class JobTests
 		Assert.Equal("UITitle", Scene.Screen());
 		Assert.Contains("language: English\nBestScore: 0\n", Printed);
 		Assert.Contains("PlayScore: 0\nHelpJump on\nHelpDown on\n", Printed);
-		Assert.Equal(new Vector3(0, -9, 7.5f).z, GameObject.Find("Floor_2").transform.position.z);
+		Assert.Equal(7.5f, GameObject.Find("Floor_2").transform.position.z);
 		Assert.Equal(-9f, GameObject.Find("Floor_2").transform.position.y);
 		Assert.Null(GameObject.Find("Floor_3"));
 		Play.Launch(null, "ja_JP.UTF-8");
