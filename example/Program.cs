@@ -21,6 +21,8 @@ Scene.Build();
 Engine.Load();
 // Initialize has cleared it in Awake.
 GameManager._isHard = args.Contains("hard");
+// The first frame starts the behaviours before any input comes.
+Scene.Step();
 string screen = null;
 while (!Engine.quit && !lines.IsCompleted)
 {
