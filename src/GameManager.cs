@@ -37,7 +37,7 @@ public static class GameManager
 	public static int _uiType;					// UI種別
 	public static int _angleNo = 0;
 
-	static System.Action<bool>	ad;	// ログインの戻り先
+	static System.Action<bool>	_loginCallback;	// ログインの戻り先
 
 	// ゲーム開始前に1度だけ呼ばれる
 	public static void Initialize()
@@ -57,8 +57,7 @@ public static class GameManager
 
 		_isGood		= false;
 		_comboCount = 0;
-		// Runs before _uiType is reset, so it swaps from whatever screen was shown last back to
-		// the title.
+		// Swaps from whatever screen was shown last back to the title.
 		ChangeUI(UITYPES.TITLE);
 
 		_isIOS = SystemInfo.operatingSystem.Contains("iPhone");
@@ -69,8 +68,7 @@ public static class GameManager
 	{
 		// Floors step down 3 units each, starting one step below zero: floor 0 is at -3, floor 2
 		// at -9.
-		float ret = 0.0f - (FLOORY + FLOORY * floor);
-		return ret;
+		return -(FLOORY + FLOORY * floor);
 	}
 
 	public static float GetFloorZ(int floor)
@@ -84,8 +82,7 @@ public static class GameManager
 	{
 		const int MAXCOMBO = 5;
 		// Combo is at its maximum once the count reaches five, including counts above five.
-		bool isRet = (_comboCount >= MAXCOMBO) ? true : false;
-		return isRet;
+		return _comboCount >= MAXCOMBO;
 	}
 
 	public static void Score()
@@ -117,16 +114,16 @@ public static class GameManager
 	// UIタイプ切り替え
 	public static void ChangeUI(UITYPES uiType)
 	{
-		string[] n = { "UITitle", "UIPlay", "UIPause", "UIFall", "UIEnd" };
+		string[] uiNames = { "UITitle", "UIPlay", "UIPause", "UIFall", "UIEnd" };
 		int type = (int)uiType;
 		// Switches screens by swapping the positions of the current and target UI roots, so
 		// _uiType must always name the screen currently in view.
-		GameObject from = GameObject.Find(n[_uiType]);
-		Vector3 fr = from.transform.position;
-		GameObject to = GameObject.Find(n[type]);
-		Vector3 to2 = to.transform.position;
-		from.transform.position = to2;
-		to.transform.position = fr;
+		GameObject from = GameObject.Find(uiNames[_uiType]);
+		Vector3 fromPosition = from.transform.position;
+		GameObject to = GameObject.Find(uiNames[type]);
+		Vector3 toPosition = to.transform.position;
+		from.transform.position = toPosition;
+		to.transform.position = fromPosition;
 		_uiType = type;
 	}
 
