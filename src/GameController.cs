@@ -34,7 +34,7 @@ public class GameController : MonoBehaviour
 		UILabel bestScore = GameObject.Find("BestScore").GetComponent<UILabel>();
 		// GetInt returns 0 when the key has never been saved, so a new install shows a best score
 		// of 0.
-		int record = 0 + PlayerPrefs.GetInt(key);
+		int record = PlayerPrefs.GetInt(key);
 		bestScore.text = GameManager.Separator1000(record);
 	}
 
@@ -98,7 +98,7 @@ public class GameController : MonoBehaviour
 		if (GameManager._floorCount != _floorCount)
 		{
 			GameObject floor = GameObject.Find(FLOORNAME + _floorCount);
-			FloorController controller = (FloorController)floor.GetComponent("FloorController");
+			FloorController controller = floor.GetComponent<FloorController>();
 			controller.MoveStop();
 			// Records the new floor count only after stopping the floor found under the old
 			// number, so the floor that gets stopped is the one that was just left.
@@ -213,8 +213,8 @@ public class GameController : MonoBehaviour
 	/// <summary>
 	/// インタースティシャル広告呼び出し(テンプレートレイアウト)
 	/// </summary>
-	/// <param name="idex">広告ID</param>
-	void AdfurikunIntersAdClose(int idex)
+	/// <param name="index">広告ID</param>
+	void AdfurikunIntersAdClose(int index)
 	{
 		// 広告表示中にボタンが押せなくなるのでここでボタン有効化
 		GameObject.Find("UITitle").SendMessage("ButtonEnabled", true);

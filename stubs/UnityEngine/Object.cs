@@ -88,11 +88,6 @@ namespace UnityEngine
 			return (T)_components.Find(c => c is T);
 		}
 
-		public Component GetComponent(string type)
-		{
-			return _components.Find(c => c.GetType().Name == type);
-		}
-
 		public static GameObject Find(string name)
 		{
 			return Engine.objects.Find(g => g.name == name);
@@ -129,11 +124,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component
 		{
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(string type)
-		{
-			return gameObject.GetComponent(type);
 		}
 
 		// Calls the component's own method of that name, with the value if it takes one.
