@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// One test a job, played through the scene as a player would.
-public class JobTests
+// Rounds played through the scene as a player would.
+public class PlayThroughTests
 {
 	const string Android = "Android OS 4.4.2 / API-19";
 	const string IOS = "iPhone OS 8.1";
