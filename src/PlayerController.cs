@@ -87,16 +87,16 @@ public class PlayerController : MonoBehaviour {
         }else if (state.IsName("Locomotion.Jump")) {
 			_animator.SetBool("IsJump", false);
 			
-			float yy = GameManager.GetFloorY(GameManager._jumpCount) + 1.5f;
-			float zz = GameManager.GetFloorZ(GameManager._jumpCount);
+			float adjustY = GameManager.GetFloorY(GameManager._jumpCount) + 1.5f;
+			float floorZ = GameManager.GetFloorZ(GameManager._jumpCount);
 			
 			// 位置調整
 			if (!_isAdjust) {
 				// Once the player falls back below the target floor height, snap x to the centre
 				// and z onto the floor so the landing lines up.
-				if (transform.position.y < yy) {
+				if (transform.position.y < adjustY) {
 					_isAdjust = true;
-					transform.position = new Vector3(0, transform.position.y, zz - 0.75f);
+					transform.position = new Vector3(0, transform.position.y, floorZ - 0.75f);
 				}
 			}
 			
@@ -111,7 +111,7 @@ public class PlayerController : MonoBehaviour {
 			}else{
 				// Gravity and the jump effect start only once the player has moved past three
 				// units before the target floor.
-				if (transform.position.z > zz - 3 && !_isGravity) {
+				if (transform.position.z > floorZ - 3 && !_isGravity) {
 					_isGravity = true;
 					
 					// ジャンプエフェクト
